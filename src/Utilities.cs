@@ -117,6 +117,7 @@ namespace Point_of_Sale_Client
         private static void recieptPrinter(List<Item> items, String name, bool includeTax)
         {
             Printing p = new Printing();
+            p.Show();
             
 
             // Create a file to write to.
@@ -188,6 +189,7 @@ namespace Point_of_Sale_Client
                     Console.WriteLine(e.Message);
                 }
             }
+            p.Close();
         }
 
         // The PrintPage event handler.
