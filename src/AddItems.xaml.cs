@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -57,14 +58,15 @@ namespace Point_of_Sale_Client
                 try
                 {
                     // Record shape is UPC,Name,Price,True/False, the order GetItems reads back.
-                    // The price is written as typed, and a name must hold no comma or GetItems
-                    // reads the wrong field as the price.
+                    // The price is written as parsed, in the invariant culture that GetItems
+                    // reads, so it holds no comma; a name must hold no comma or GetItems reads
+                    // the wrong field as the price.
                     using (StreamWriter sw = File.AppendText(_dir))
                     {
                         sw.WriteLine("{0},{1},{2},{3}",
                                         txt_UPC.Text,
                                         txt_Name.Text,
-                                        txt_Price.Text,
+                                        price.ToString(CultureInfo.InvariantCulture),
                                         taxable.ToString());
                         sw.Close();
                     }

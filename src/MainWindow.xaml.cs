@@ -6,6 +6,7 @@ using System.Windows.Media.Animation;
 using System.IO;
 using System.Windows.Forms;
 using System.Text;
+using System.Globalization;
 
 namespace Point_of_Sale_Client
 {
@@ -187,6 +188,10 @@ namespace Point_of_Sale_Client
         {
             // Rebuilt from scratch, so calling again reloads the whole file.
             itemGuide = new Dictionary<string,Item>();
+            // With no item saved yet the file is missing; the guide stays empty and the next start
+            // asks for items again.
+            if(!File.Exists(itemFile))
+                return;
 
             using (StreamReader sr = new StreamReader(itemFile))
             {
@@ -204,10 +209,11 @@ namespace Point_of_Sale_Client
                     double value = 0;
                     bool taxable = false;
                     // A line needs at least four fields, a parsable price and "True" or "False"
-                    // (any case) in the fourth, or it is skipped. Extra fields are ignored, and &&
+                    // (any case) in the fourth, or it is skipped. The price is read in the invariant
+                    // culture that AddItems writes. Extra fields are ignored, and &&
                     // stops before indexing a short array. E.g. "UPC,Milk,2.50,True" loads,
                     // "UPC,Milk,abc,True" is skipped.
-                    bool validItem = stringLength >= 4 && Double.TryParse(splitLine[2], out value) && Boolean.TryParse(splitLine[3], out taxable);
+                    bool validItem = stringLength >= 4 && Double.TryParse(splitLine[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value) && Boolean.TryParse(splitLine[3], out taxable);
                     
                     if(validItem)
                     {

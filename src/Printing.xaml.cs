@@ -33,6 +33,8 @@ namespace Point_of_Sale_Client
             countDown = 0;
 
             timer.Start();
+            // Closing the window stops its timer, which would otherwise keep the closed window alive.
+            this.Closed += (s, e) => timer.Stop();
         }
 
 

@@ -40,6 +40,8 @@ namespace Point_of_Sale_Client
             timer.Tick += new EventHandler(countDown_tick);
             timer.Interval = new TimeSpan(0, 0, 1);
             timer.Start();
+            // Closing the window by any means, the title bar too, stops its timer.
+            this.Closed += (s, e) => timer.Stop();
 
             count_down_label = lbl_CountDown;
             countDown = 20;

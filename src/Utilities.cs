@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.Windows.Interop;
 using System.Windows;
 
@@ -170,6 +171,7 @@ namespace Point_of_Sale_Client
                     streamToPrint = new StreamReader(path);
                     try
                     {
+                        printFont?.Dispose();
                         printFont = new Font("Arial", 12);
                         PrintDocument pd = new PrintDocument();
                         pd.PrintPage += new PrintPageEventHandler
@@ -198,7 +200,6 @@ namespace Point_of_Sale_Client
 
             // This handler is called once per page. c restarts at 0 on each call, so the first
             // three lines of every page use the 28-point font.
-            float linesPerPage = 0;
             float yPos = 0;
             int count = 0;
             int c = 0;
@@ -207,29 +208,29 @@ namespace Point_of_Sale_Client
             float rightMargin = ev.MarginBounds.Right;
             String line = null;
             Image img = Point_of_Sale_Client.Properties.Resources.logo;
-            // This is measured with the font left from the previous page (Arial 12 on the first
-            // page), while lines are spaced by the 28- or 14-point height.
-            linesPerPage = ev.MarginBounds.Height / printFont.GetHeight(ev.Graphics);
             // The logo is drawn at the top right of every page, with its right edge on the right
             // margin.
             ev.Graphics.DrawImage(img, rightMargin - img.Width, topMargin);
 
+            printFont.Dispose();
             if (c < 2) // header is printed bigger than the body
                 printFont = new Font("Arial", 28);
             else
                 printFont = new Font("Arial", 14);
 
-            // Print each line of the file.
-            while (count < linesPerPage && ((line = streamToPrint.ReadLine()) != null))
+            // Print each line of the file while it fits above the bottom margin. Each line starts
+            // below the one before, and the font in use is never smaller than the next line's.
+            yPos = topMargin;
+            while (yPos + printFont.GetHeight(ev.Graphics) <= ev.MarginBounds.Bottom && ((line = streamToPrint.ReadLine()) != null))
             {
+                printFont.Dispose();
                 if (c < 3) // the header lines are printed bigger
                     printFont = new Font("Arial", 28);
                 else
                     printFont = new Font("Arial", 14);
-                yPos = topMargin + (count *
-                   printFont.GetHeight(ev.Graphics));
                 ev.Graphics.DrawString(line, printFont, Brushes.Black,
                    leftMargin, yPos, new StringFormat());
+                yPos += printFont.GetHeight(ev.Graphics);
                 count++;
                 c++;
             }
@@ -252,9 +253,9 @@ namespace Point_of_Sale_Client
             bool isChecked = false;
             int intValueOfUPC = 0;
             long res;
-            // Any other length or non-numeric text returns false. Thirteen digits always fit in a
-            // long.
-            if (isChecked = (Int64.TryParse(upc, out res) && upc.Length == 13))
+            // Any other length or text that is not all digits (a sign or a space too) returns false.
+            // Thirteen digits always fit in a long.
+            if (isChecked = (Int64.TryParse(upc, NumberStyles.None, CultureInfo.InvariantCulture, out res) && upc.Length == 13))
             {
                 // digits in odd positions are weighted by 3
                 for (int i = 1; i <= 11; i += 2)
