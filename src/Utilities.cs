@@ -171,8 +171,6 @@ namespace Point_of_Sale_Client
                     streamToPrint = new StreamReader(path);
                     try
                     {
-                        printFont?.Dispose();
-                        printFont = new Font("Arial", 12);
                         PrintDocument pd = new PrintDocument();
                         pd.PrintPage += new PrintPageEventHandler
                            (pd_PrintPage);
@@ -201,7 +199,6 @@ namespace Point_of_Sale_Client
             // This handler is called once per page. c restarts at 0 on each call, so the first
             // three lines of every page use the 28-point font.
             float yPos = 0;
-            int count = 0;
             int c = 0;
             float leftMargin = ev.MarginBounds.Left;
             float topMargin = ev.MarginBounds.Top;
@@ -212,7 +209,7 @@ namespace Point_of_Sale_Client
             // margin.
             ev.Graphics.DrawImage(img, rightMargin - img.Width, topMargin);
 
-            printFont.Dispose();
+            printFont?.Dispose();
             if (c < 2) // header is printed bigger than the body
                 printFont = new Font("Arial", 28);
             else
@@ -231,7 +228,6 @@ namespace Point_of_Sale_Client
                 ev.Graphics.DrawString(line, printFont, Brushes.Black,
                    leftMargin, yPos, new StringFormat());
                 yPos += printFont.GetHeight(ev.Graphics);
-                count++;
                 c++;
             }
 
