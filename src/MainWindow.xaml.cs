@@ -75,10 +75,7 @@ namespace Point_of_Sale_Client
                 }
             }
 
-            GridLengthConverter x = new GridLengthConverter();
-            double screenwidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
-
-            this.Width = screenwidth;
+            this.Width = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
             this.Height = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
 
             // Runs after the file checks above, since it opens itemFile for reading.

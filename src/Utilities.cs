@@ -34,20 +34,16 @@ namespace Point_of_Sale_Client
         public static double getTax(List<Item> items, double tax)
         {
             double price = 0;
-            int count = 0;
 
             foreach (Item i in items)
             {
                 if (i.Taxable)
                 {
                     price += i.Price;
-                    count++;
                 }
             }
 
-            double priceTax = price * tax;
-
-            return priceTax;
+            return price * tax;
         }
 
         /// <summary>
@@ -167,8 +163,7 @@ namespace Point_of_Sale_Client
             {
                 try
                 {
-                    string path = "C:\\POS\\receipt.txt";
-                    streamToPrint = new StreamReader(path);
+                    streamToPrint = new StreamReader(filename);
                     try
                     {
                         PrintDocument pd = new PrintDocument();
@@ -271,13 +266,11 @@ namespace Point_of_Sale_Client
                 int modOfSum = intValueOfUPC % 10;
                 if (modOfSum != 0)
                 {
-                    int x = 10 - modOfSum;
-                    modOfSum = x;
+                    modOfSum = 10 - modOfSum;
                 }
                 else
                 {
-                    int x = 0;
-                    modOfSum = x;
+                    modOfSum = 0;
                 }
 
                 // the computed check digit must match the last digit

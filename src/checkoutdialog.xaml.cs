@@ -42,8 +42,6 @@ namespace Point_of_Sale_Client
             }
             else
             {
-                string msg = "";
-
                 double ttlPrice = 0.00;
                 // Uses the same 0.06 rate as Utilities so the shown total matches the logged one.
                 // IsChecked is never null here because the boxes are not three-state.
@@ -57,7 +55,7 @@ namespace Point_of_Sale_Client
                 {
                     ttlPrice = Utilities.price(_items);
                 }
-                msg = string.Format("The total price is {0:C}. ", ttlPrice);
+                string msg = string.Format("The total price is {0:C}. ", ttlPrice);
 
                 MessageBox.Show(msg);
 
