@@ -11,14 +11,14 @@ namespace Point_of_Sale_Client
     /// </summary>
     public partial class AddItems : Window
     {
-        private string _dir;
+        private string _itemFile;
         /// <summary>
-        /// dir is the items file path itself; OK appends one record to it for each saved item.
+        /// OK appends one record to itemFile for each saved item.
         /// </summary>
-        public AddItems(String dir)
+        public AddItems(String itemFile)
         {
             InitializeComponent();
-            _dir = dir;
+            _itemFile = itemFile;
         }
 
         private void OK_click(object sender, RoutedEventArgs e)
@@ -61,7 +61,7 @@ namespace Point_of_Sale_Client
                     // The price is written as parsed, in the invariant culture that GetItems
                     // reads, so it holds no comma; a name must hold no comma or GetItems reads
                     // the wrong field as the price.
-                    using (StreamWriter sw = File.AppendText(_dir))
+                    using (StreamWriter sw = File.AppendText(_itemFile))
                     {
                         sw.WriteLine("{0},{1},{2},{3}",
                                         txt_UPC.Text,

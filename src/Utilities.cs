@@ -66,9 +66,9 @@ namespace Point_of_Sale_Client
         /// File.AppendText creates the log if it is missing. printTwice only matters when print is
         /// true.
         /// </summary>
-        public static void checkout(List<Item> items, string Name, string dir, bool print, bool printTwice, bool includeTax)
+        public static void checkout(List<Item> items, string Name, string logFile, bool print, bool printTwice, bool includeTax)
         {
-            using (StreamWriter w = File.AppendText(dir))
+            using (StreamWriter w = File.AppendText(logFile))
             {
                 recieptLogger(items, w, Name, includeTax);
                 w.Close();

@@ -14,7 +14,7 @@ namespace Point_of_Sale_Client
         private static bool DEBUG = Point_of_Sale_Client.Properties.Settings.Default.DEBUG;
 
 
-        private string _dir;
+        private string _logFile;
 
         private List<Item> _items;
 
@@ -23,10 +23,10 @@ namespace Point_of_Sale_Client
         /// </summary>
         private int ok_count;
 
-        public checkOutDialog(List<Item> items, string dir)
+        public checkOutDialog(List<Item> items, string logFile)
         {
             InitializeComponent();
-            this._dir = dir;
+            this._logFile = logFile;
             this._items = items;
             ok_count = 0;
         }
@@ -60,7 +60,7 @@ namespace Point_of_Sale_Client
                 MessageBox.Show(msg);
 
                 // The trimmed name is what gets logged and printed.
-                Utilities.checkout(_items, this.txt_Name.Text.Trim(), _dir, chkbox_Print.IsChecked.Value, chkbox_print_twice.IsChecked.Value, chkbox_Tax.IsChecked.Value);
+                Utilities.checkout(_items, this.txt_Name.Text.Trim(), _logFile, chkbox_Print.IsChecked.Value, chkbox_print_twice.IsChecked.Value, chkbox_Tax.IsChecked.Value);
 
                 this.Close();
             }
