@@ -82,11 +82,11 @@ namespace Point_of_Sale_Client
             GetItems();
 
             // A 5:1 column split truncated to whole units: a 1920-wide screen gives 1600 and 320.
-            double Grid1 = this.Width * 5.0/6.0;
-            double Grid2 = this.Width * 1.0/6.0;
+            double column1Width = this.Width * 5.0/6.0;
+            double column2Width = this.Width * 1.0/6.0;
 
-            GridC1.Width = new GridLength((int)Grid1);
-            GridC2.Width = new GridLength((int)Grid2);
+            GridC1.Width = new GridLength((int)column1Width);
+            GridC2.Width = new GridLength((int)column2Width);
 
             dg_items.Width = GridC1.Width.Value;
             stp_Buttons.Width = GridC2.Width.Value;
